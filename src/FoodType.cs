@@ -1,0 +1,6 @@
+public enum FoodType {
+	FoodSingle,
+	FoodEndless,
+	WaterSingle,
+	WaterEndless
+}
