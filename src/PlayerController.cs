@@ -536,12 +536,12 @@ public class PlayerController : MonoBehaviour {
     #endregion
 
     /// <summary>
-    /// The indicator shows the fraction of max, e.g. 250 of 500 is 0.5. Any stat reaching zero, not
-    /// only health, calls Death.
+    /// The indicator shows the fraction of max, e.g. 250 of 500 is 0.5. Only health reaching zero
+    /// calls Death.
     /// </summary>
     void UpdateIndicator(StatType type, int val){
         indicators[type].Value = (float)val /(float) stats.GetMaxValue(type);
-        if (val == 0)
+        if (type == StatType.health && val == 0)
         {
             Death();
         }
