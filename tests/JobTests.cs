@@ -40,6 +40,14 @@ public class JobTests {
 		return Wolf();
 	}
 
+	// Steps back out of reach, waits there, and comes back.
+	internal static void Reenter(float wait) {
+		Move(0, -1, 3);
+		Move(0, 0, wait);
+		Move(0, 1, 1.2f);
+		Move(0, 0, 0.1f);
+	}
+
 	static int Stat(StatType type) { return PlayerController.Instance.Stats[type]; }
 	static string Played() { return Sounder.Instance.source.clip.name; }
 
@@ -159,9 +167,7 @@ public class JobTests {
 		Click(pc.btn_ally_image);
 		Assert.True(Object.FindObjectOfType<Ally>().ally);
 		Assert.Equal(1, StaticData.ally_info.AllyCount);
-		Move(0, -1, 2);
-		Move(0, 1, 1);
-		Move(0, 0, 0.1f);
+		Reenter(0);
 		Assert.Equal("baby", pc.btn_ally_image.sprite.name);
 		Click(pc.btn_ally_image);
 		Ally baby = GameObject.Find("Child").GetComponent<Ally>();

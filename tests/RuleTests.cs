@@ -69,13 +69,6 @@ public class RuleTests {
 		Assert.True(popup.gameObject.activeSelf);
 	}
 
-	// Steps back out of reach, waits there, and comes back.
-	static void Reenter(float wait) {
-		Move(0, -1, 3);
-		Move(0, 0, wait);
-		Move(0, 1, 1.2f);
-		Move(0, 0, 0.1f);
-	}
 
 	[Fact]
 	public void TimerCountsWholeSecondsAndAddTimeExtendsIt() {
