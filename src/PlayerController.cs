@@ -256,7 +256,7 @@ public class PlayerController : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// jumping blocks a new jump until Hueta runs jump_cd seconds later, whether or not the player
+    /// jumping blocks a new jump until ResetJump runs jump_cd seconds later, whether or not the player
     /// has landed.
     /// </summary>
     public void Jump()
@@ -270,12 +270,12 @@ public class PlayerController : MonoBehaviour {
             jumpDelay = 0.05f;
             jumping = true;
             Sounder.Instance.Play(jump_snd.name);
-            Invoke("Hueta", jump_cd);
+            Invoke("ResetJump", jump_cd);
 
         }
     }
 
-    void Hueta()
+    void ResetJump()
     {
         jumping = false;
     }
