@@ -68,7 +68,7 @@ public class NPCBehaviour : Food {
 	}
 
 	// Sent by NPCAttackSMB when the attack animation starts.
-	void Method1() {
+	void HitPlayer() {
 		if (!dead && Vector3.Distance(transform.position, PlayerController.Instance.position) <= attack_range)
 			PlayerController.Instance.TakeDamege(damage, this);
 	}
