@@ -431,13 +431,13 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	void Motion(){
 		
-		float x_val = joystic_value.y;
+		float y_val = joystic_value.y;
 		motion_speed = 0;
-		if (x_val > 0) {
-			motion_speed = x_val * base_speed *speed_multipler;
+		if (y_val > 0) {
+			motion_speed = y_val * base_speed *speed_multipler;
 		} 
-		if (x_val < 0) {
-			motion_speed = x_val * back_speed;
+		if (y_val < 0) {
+			motion_speed = y_val * back_speed;
 		}
 
 		step_snd.mute = motion_speed == 0;
