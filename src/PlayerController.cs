@@ -540,7 +540,7 @@ public class PlayerController : MonoBehaviour {
     /// calls Death.
     /// </summary>
     void UpdateIndicator(StatType type, int val){
-        indicators[type].Value = (float)val /(float) stats.GetMaxValue(type);
+        indicators[type].Value = (float)val / stats.GetMaxValue(type);
         if (type == StatType.health && val == 0)
         {
             Death();
