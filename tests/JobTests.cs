@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job (J1..J15 of the design), each through the start's scene and the frame loop.
+// One test a job, each through the start's scene and the frame loop.
 public class JobTests {
 
 	internal static PlayerController Start(int mission = 0, int level = 1) {
@@ -52,7 +52,7 @@ public class JobTests {
 	static string Played() { return Sounder.Instance.source.clip.name; }
 
 	[Fact]
-	public void J01_StartFillsStatsAndIndicators() {
+	public void StartFillsStatsAndIndicators() {
 		PlayerController pc = Start(0, 3);
 		Assert.Equal(500, Stat(StatType.health));
 		foreach (StatType t in new[] { StatType.energy, StatType.hunger, StatType.water })
@@ -64,7 +64,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J02_JoystickWalksTurnsAndDrivesTheAnimator() {
+	public void JoystickWalksTurnsAndDrivesTheAnimator() {
 		PlayerController pc = Start();
 		Move(0.5f, 1, 1);
 		// FixedUpdate, which moves, comes before the first Update that reads the joystick.
@@ -84,7 +84,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J03_MovingDrainsEnergyAndStandingRefillsIt() {
+	public void MovingDrainsEnergyAndStandingRefillsIt() {
 		Start();
 		Move(0, 1, 3.2f);
 		Assert.Equal(97, Stat(StatType.energy));
@@ -95,7 +95,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J04_HungerAndThirstFallAndStarvingCostsHealth() {
+	public void HungerAndThirstFallAndStarvingCostsHealth() {
 		PlayerController pc = Start();
 		Move(0, 0, 10.05f);
 		Assert.Equal(95, Stat(StatType.hunger));
@@ -112,7 +112,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J05_EatingSingleFoodAddsItAndCompletesMissionOne() {
+	public void EatingSingleFoodAddsItAndCompletesMissionOne() {
 		PlayerController pc = Start(1);
 		pc.Stats[StatType.hunger] = 50;
 		Move(0, 1, 2);
@@ -128,7 +128,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J06_AttackHitsTheEnemyInRangeWithCooldown() {
+	public void AttackHitsTheEnemyInRangeWithCooldown() {
 		PlayerController pc = Start();
 		NPCBehaviour wolf = MeetWolf(pc);
 		pc.attack_button.button.onClick.Invoke();
@@ -140,7 +140,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J07_JumpRisesOnceUntilJumpCdHasPassed() {
+	public void JumpRisesOnceUntilJumpCdHasPassed() {
 		PlayerController pc = Start();
 		pc.jump_button.button.onClick.Invoke();
 		Assert.Equal("jump", Played());
@@ -159,7 +159,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J08_AllyIsRecruitedThenBreedsAHalfSizeBaby() {
+	public void AllyIsRecruitedThenBreedsAHalfSizeBaby() {
 		PlayerController pc = Start(0, 5);
 		Move(0, 1, 10);
 		Move(0, 0, 0.1f);
@@ -179,7 +179,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J09_EnemyClosesInAndBites() {
+	public void EnemyClosesInAndBites() {
 		PlayerController pc = Start();
 		NPCBehaviour reported = null;
 		pc.OnAttackEnemy += (n) => reported = n;
@@ -190,7 +190,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_DeathShowsLoseScreenPausesAndAsksForAnAd() {
+	public void DeathShowsLoseScreenPausesAndAsksForAnAd() {
 		PlayerController pc = Start();
 		pc.Stats[StatType.health] = 10;
 		MeetWolf(pc);
@@ -200,7 +200,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_KillLevelsUpAndRefillsTheRaisedMaxima() {
+	public void KillLevelsUpAndRefillsTheRaisedMaxima() {
 		PlayerController pc = Start(5);
 		NPCBehaviour wolf = MeetWolf(pc);
 		pc.attack_button.button.onClick.Invoke();
@@ -214,7 +214,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_QuestItemMissionStartsThereAndWinsWhenEaten() {
+	public void QuestItemMissionStartsThereAndWinsWhenEaten() {
 		Start(0);
 		Assert.Null(GameObject.Find("QuestBerries"));
 		PlayerController pc = Start(3);
@@ -234,7 +234,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_BotsAreKeptHomeWhileThePlayerIsFar() {
+	public void BotsAreKeptHomeWhileThePlayerIsFar() {
 		Start(4);
 		Engine.Run(0.1f);
 		NPCBehaviour wolf = Wolf(), quest = Wolf("QuestWolf");
@@ -246,7 +246,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_PopupShowsFadesAndHides() {
+	public void PopupShowsFadesAndHides() {
 		Start();
 		PopupInfo popup = MainConroller.Instance.popup;
 		popup.Show("first");
@@ -260,7 +260,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J15_PlayerStatsClampAndReport() {
+	public void PlayerStatsClampAndReport() {
 		PlayerStats stats = new PlayerStats(new System.Collections.Generic.Dictionary<StatType, int> { { StatType.hunger, 50 } });
 		int reported = -1;
 		stats.OnValueChanged += (t, v) => reported = v;
